@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ButtonRestart : MonoBehaviour
+{
+    public GameManager gameManager;
+    private void Start()
+    {
+        // Depends on a scene object named exactly "#GameManager".
+        gameManager = GameObject.Find("#GameManager").GetComponent<GameManager>();
+    }
+    public void onClick()
+    {
+        gameManager.Restart();
+    }
+}
