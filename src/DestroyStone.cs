@@ -6,7 +6,7 @@ public class DestroyStone : MonoBehaviour
     Renderer renderers;
     void Start()
     {
-        material = GetComponent<Material>();
+        material = GetComponent<Renderer>().material;
         renderers = GetComponent<Renderer>();
     }
 

@@ -161,4 +161,10 @@ public class GameTests
         Load("run 1");
         Near(new Vector3(-1, 0, 0), GameObject.Find("Watcher").transform.forward);
     }
+
+    [Fact]
+    public void FramesLogNoException()
+    {
+        Assert.DoesNotContain("Exception", Log("run 5"));
+    }
 }
