@@ -16,7 +16,7 @@ public class FinalScript : MonoBehaviour
         if (collidedObject.tag == "MainBall")
         {
             // The short delay leaves the ball visible for 0.1 s before removal.
-            Destroy(collidedObject.gameObject, 0.1f);
+            Destroy(collidedObject, 0.1f);
             // Shows the final time as read from the clock text at this moment.
             gameManager.GameOver();
         }

@@ -109,7 +109,6 @@ public class GameObject : Object
     }
 
     public bool activeSelf { get; private set; } = true;
-    public GameObject gameObject => this;
     public Transform transform => GetComponent<Transform>();
 
     public void SetActive(bool value) => activeSelf = value;
