@@ -11,7 +11,7 @@ public class GameManager : MonoBehaviour
     private TMP_Text finalTimeText;        
     [SerializeField]
     private GameObject gameOverWindow;     
-    private float currentTime;
+    private float startTime;
 
     public Transform BallSpawnPos;
 
@@ -24,7 +24,7 @@ public class GameManager : MonoBehaviour
     void FixedUpdate()
     {
         // Elapsed time since the last spawn; real time, so it ignores Time.timeScale.
-        float t = (Time.realtimeSinceStartup - currentTime);
+        float t = (Time.realtimeSinceStartup - startTime);
         // Updated at the physics rate, so the shown value steps with the fixed timestep.
         gameTimeText.text = t.ToString();
     }
@@ -43,7 +43,7 @@ public class GameManager : MonoBehaviour
     public void CreateMainBall()
     {
         // Resetting the start here restarts the clock on every spawn, including drain respawns.
-        currentTime = Time.realtimeSinceStartup;
+        startTime = Time.realtimeSinceStartup;
         var gameObjectBall = Instantiate(mainBall);
         // BallSpawnPos must be assigned or spawning throws.
         gameObjectBall.transform.position = BallSpawnPos.position;
