@@ -47,7 +47,6 @@ public class BallController : MonoBehaviour
 
     void Spin(float x, float y, float z)
     {
-        Vector3 _directionVector = new Vector3(x, y, z * -1);
-        rb.AddTorque(_directionVector * speed);
+        rb.AddTorque(new Vector3(x, y, z * -1) * speed);
     }
 }
