@@ -3,11 +3,11 @@ using UnityEngine;
 public class DestroyStone : MonoBehaviour
 {
     Material material;
-    Renderer renderers;
+    Renderer stoneRenderer;
     void Start()
     {
         material = GetComponent<Renderer>().material;
-        renderers = GetComponent<Renderer>();
+        stoneRenderer = GetComponent<Renderer>();
     }
 
     void Update()
