@@ -69,7 +69,7 @@ public class GameTests
         Assert.Contains("Шар попал в Дрейн", Log("axis 1 0", "run 20", "touch Drain", "axis 0 0"));
         Near(new Vector3(0, 1, 0), GameObject.FindGameObjectsWithTag("MainBall").Single().transform.position);
         Play("run 1");
-        Assert.Equal(0.02f, Clock(), 3);
+        Assert.Equal(Time.deltaTime, Clock(), 3);
     }
 
     [Fact]
@@ -87,7 +87,7 @@ public class GameTests
         Near(new Vector3(0, 1, 0), Load("enter Finish", "run 10", "click Restart").transform.position);
         Assert.Null(GameObject.Find("GameOver"));
         Play("run 1");
-        Assert.Equal(0.02f, Clock(), 3);
+        Assert.Equal(Time.deltaTime, Clock(), 3);
     }
 
     [Fact]
