@@ -24,9 +24,8 @@ public class GameManager : MonoBehaviour
     void FixedUpdate()
     {
         // Elapsed time since the last spawn; real time, so it ignores Time.timeScale.
-        float t = (Time.realtimeSinceStartup - startTime);
         // Updated at the physics rate, so the shown value steps with the fixed timestep.
-        gameTimeText.text = t.ToString();
+        gameTimeText.text = (Time.realtimeSinceStartup - startTime).ToString();
     }
 
    public void GameOver()
